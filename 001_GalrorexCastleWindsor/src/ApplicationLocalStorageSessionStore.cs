@@ -1,0 +1,31 @@
+namespace Galrorex.Castle.Windsor
+{
+	using System.Collections;
+	using global::Castle.Facilities.NHibernateIntegration.SessionStores;
+
+	/// <summary>
+	/// Stores the internal session state in the application-wide <see cref="ThreadDictionary"/>.
+	/// </summary>
+	public class ApplicationLocalStorageSessionStore : AbstractDictStackSessionStore
+	{
+		/// <summary>
+		/// Not thread-static, so all threads read and write the same dictionary.
+		/// </summary>
+		public static IDictionary ThreadDictionary;
+
+		protected override IDictionary GetDictionary()
+		{
+			return ThreadDictionary;
+		}
+
+		protected override void StoreDictionary(IDictionary dictionary)
+		{
+			// Only the first dictionary stored is kept, so every thread shares one
+			// application-wide session state.
+			if (ThreadDictionary == null)
+			{
+				ThreadDictionary = dictionary;
+			}
+		}
+	}
+}

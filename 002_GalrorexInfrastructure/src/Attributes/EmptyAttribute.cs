@@ -1,0 +1,17 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+namespace Galrorex.Infrastructure.Attributes
+{
+    /// <summary>
+    /// Carries no data; it only marks the element it is applied to.
+    /// </summary>
+    public class EmptyAttribute : Attribute
+    {
+        public EmptyAttribute()
+        {
+        }
+    }
+}
