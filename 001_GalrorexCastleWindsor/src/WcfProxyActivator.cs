@@ -1,14 +1,16 @@
 namespace Galrorex.Castle.Windsor
 {
 	using System;
+	using System.Linq;
 	using global::Castle.Core;
 	using global::Castle.MicroKernel;
 	using global::Castle.MicroKernel.ComponentActivator;
+	using global::Castle.MicroKernel.Context;
 	using System.ServiceModel;
 
 	public class WcfProxyActivator : DefaultComponentActivator
 	{
-		public WcfProxyActivator(ComponentModel model, IKernel kernel,
+		public WcfProxyActivator(ComponentModel model, IKernelInternal kernel,
 			ComponentInstanceDelegate onCreation,
 			ComponentInstanceDelegate onDestruction)
 			: base(model, kernel, onCreation, onDestruction)
@@ -28,12 +30,12 @@ namespace Galrorex.Castle.Windsor
 			return createChannelMethod.Invoke(factory, null);
 		}
 
-		public override object Create(CreationContext context)
+		protected override object InternalCreate(CreationContext context)
 		{
 			// Set from the "endpoint" attribute by WcfProxyCreationFacility.
 			string endpoint = (string)Model.ExtendedProperties["EndPointConfig"];
 
-			return CreateWcfChannelProxy(Model.Service, endpoint);
+			return CreateWcfChannelProxy(Model.Services.Single(), endpoint);
 		}
 	}
 }

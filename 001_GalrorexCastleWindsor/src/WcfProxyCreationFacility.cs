@@ -2,6 +2,7 @@ namespace Galrorex.Castle.Windsor
 {
 	using System;
 	using global::Castle.Core;
+	using global::Castle.MicroKernel;
 	using global::Castle.MicroKernel.Facilities;
 
 	public class WcfProxyCreationFacility : AbstractFacility
@@ -34,7 +35,7 @@ namespace Galrorex.Castle.Windsor
 					
 					// The service type doubles as the registered service; typeof(object) stands as
 					// the implementation because the activator builds the instance.
-					var channelModel = new ComponentModel(id, serviceType, typeof(object));
+					var channelModel = new ComponentModel(new ComponentName(id, true), new[] { serviceType }, typeof(object), new Arguments());
 
 					channelModel.ExtendedProperties["EndPointConfig"] = endPoint;
 					channelModel.CustomComponentActivator = typeof(WcfProxyActivator);
@@ -54,7 +55,7 @@ namespace Galrorex.Castle.Windsor
 						channelModel.CustomLifestyle = Type.GetType(customLifestyleType);
 					}
 
-					Kernel.AddCustomComponent(channelModel);
+					((IKernelInternal)Kernel).AddCustomComponent(channelModel);
 				}
 			}
 		}

@@ -7,6 +7,10 @@ namespace Galrorex.Castle.Windsor.Lifecycle
 	[Serializable]
 	public class TrulyTransientReleasePolicy : LifecycledComponentsReleasePolicy
 	{
+		public TrulyTransientReleasePolicy(global::Castle.MicroKernel.IKernel kernel) : base(kernel)
+		{
+		}
+
 		public override void Track(object instance, global::Castle.MicroKernel.Burden burden)
 		{
 			var model = burden.Model;

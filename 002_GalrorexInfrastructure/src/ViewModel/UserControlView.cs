@@ -14,7 +14,7 @@ namespace Galrorex.Infrastructure.ViewModel
         /// <summary>
         /// Get the controller associated with the current view
         /// </summary>
-        public static readonly DependencyProperty ControllerProperty = DependencyProperty.Register("Galrorex.Infrastructure.ViewModel.UserControlView.Controller", typeof(object), typeof(View), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ControllerProperty = DependencyProperty.Register("Galrorex.Infrastructure.ViewModel.UserControlView.Controller", typeof(object), typeof(UserControlView), new UIPropertyMetadata(null));
 
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Galrorex.Infrastructure.ViewModel
         /// <param name="value">Our Controller object</param>
         public static void SetController(UIElement obj, object value)
         {
-            (( View)obj).Controller = value as Controller;
+            (( UserControlView)obj).Controller = value as Controller;
         }
         #endregion
         #region Constructor(s)

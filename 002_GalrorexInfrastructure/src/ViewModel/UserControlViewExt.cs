@@ -7,7 +7,7 @@ namespace Galrorex.Infrastructure.ViewModel
     /// UserControlView base class used to create all WPF views. Derived from the Microsoft WPF user control
     /// class.
     /// </summary>
-    public class UserControlViewExt : View
+    public class UserControlViewExt : UserControlView
     {
         /// <summary>
         /// Left null by the constructors that take no container, so derived views must check before
