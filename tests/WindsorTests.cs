@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel;
 using System.Threading;
+using System.Threading.Tasks;
 using Castle.Core.Resource;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
@@ -96,6 +97,17 @@ namespace Galrorex.Tests
 			store.Store("application", session);
 
 			Assert.Same(session, FindOnAnotherThread(() => store.FindCompatibleSession("application")));
+		}
+
+		[Fact]
+		public void ApplicationStoreKeepsSessionsStoredAtOnce()
+		{
+			var store = new ApplicationLocalStorageSessionStore();
+			var sessions = new object[20000];
+			Parallel.For(0, sessions.Length, i => store.Store("at-once-" + i, sessions[i] = new object()));
+
+			for (int i = 0; i < sessions.Length; i++)
+				Assert.Same(sessions[i], store.FindCompatibleSession("at-once-" + i));
 		}
 	}
 }

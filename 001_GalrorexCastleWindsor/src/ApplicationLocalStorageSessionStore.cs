@@ -10,8 +10,9 @@ namespace Galrorex.Castle.Windsor
 	{
 		/// <summary>
 		/// Not thread-static, so all threads read and write the same dictionary.
+		/// Made up front and synchronized, so threads storing sessions at once lose none.
 		/// </summary>
-		public static IDictionary ThreadDictionary;
+		public static IDictionary ThreadDictionary = Hashtable.Synchronized(new Hashtable());
 
 		protected override IDictionary GetDictionary()
 		{
@@ -20,8 +21,8 @@ namespace Galrorex.Castle.Windsor
 
 		protected override void StoreDictionary(IDictionary dictionary)
 		{
-			// Only the first dictionary stored is kept, so every thread shares one
-			// application-wide session state.
+			// Reached only after ThreadDictionary was set to null; the first dictionary stored
+			// then is kept, so every thread shares one application-wide session state.
 			if (ThreadDictionary == null)
 			{
 				ThreadDictionary = dictionary;
