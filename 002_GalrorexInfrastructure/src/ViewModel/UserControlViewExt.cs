@@ -1,4 +1,3 @@
-using System.Windows;
 using Galrorex.Infrastructure.IOC;
 
 namespace Galrorex.Infrastructure.ViewModel
